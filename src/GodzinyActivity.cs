@@ -58,21 +58,22 @@ namespace KalkulatorWyplat
                 Double Diety = 0;
 
                 // Empty fields count as zero. Input is parsed with the invariant culture, so only
-                // a dot works as the decimal separator; a comma or any non-numeric text makes
-                // Parse throw inside the click handler.
-                if (EDT1.Text != String.Empty) { godziny = Double.Parse(EDT1.Text, CultureInfo.InvariantCulture); }
-                if (EDT2.Text != String.Empty) { stawka = Double.Parse(EDT2.Text, CultureInfo.InvariantCulture); }
-                if (EDT3.Text != String.Empty) { IlePodwyzki = Double.Parse(EDT3.Text, CultureInfo.InvariantCulture); }
-                if (EDT4.Text != String.Empty) { Rodzaj = Double.Parse(EDT4.Text, CultureInfo.InvariantCulture); }
-                if (EDT5.Text != String.Empty) { Diety = Double.Parse(EDT5.Text, CultureInfo.InvariantCulture); }
+                // a dot works as the decimal separator; a comma or any non-numeric text is reported
+                // as an invalid number.
+                Boolean poprawne = true;
+                if (EDT1.Text != String.Empty) { poprawne &= Double.TryParse(EDT1.Text, NumberStyles.Float, CultureInfo.InvariantCulture, out godziny); }
+                if (EDT2.Text != String.Empty) { poprawne &= Double.TryParse(EDT2.Text, NumberStyles.Float, CultureInfo.InvariantCulture, out stawka); }
+                if (EDT3.Text != String.Empty) { poprawne &= Double.TryParse(EDT3.Text, NumberStyles.Float, CultureInfo.InvariantCulture, out IlePodwyzki); }
+                if (EDT4.Text != String.Empty) { poprawne &= Double.TryParse(EDT4.Text, NumberStyles.Float, CultureInfo.InvariantCulture, out Rodzaj); }
+                if (EDT5.Text != String.Empty) { poprawne &= Double.TryParse(EDT5.Text, NumberStyles.Float, CultureInfo.InvariantCulture, out Diety); }
+                if (!poprawne) { this.ShowMassage("Nieprawidłowa liczba"); return; }
 
                 // Supplement part: hours × rate × percent, plus allowances. For example, 10 h at
                 // 20 with 50 gives 100, and allowances of 30 make 130.
                 Double obliczenia1 = godziny * stawka * (IlePodwyzki / 100) + Diety;
                 Double obliczenia2 = 0;
-                // This compares the raw text, so only the exact string "100" doubles the base;
-                // "100.0" falls through to the percentage branch and gives ×1.
-                if (EDT4.Text == "100")
+                // A value of 100 doubles the base; any other value is used as a percentage.
+                if (Rodzaj == 100)
                 { obliczenia2 = godziny * stawka * 2 + obliczenia1; }
                 else
                 { obliczenia2 = godziny * stawka * (Rodzaj / 100) + obliczenia1; }

@@ -38,7 +38,7 @@ namespace KalkulatorWyplat
             EditText EditTXT8 = FindViewById<EditText>(Resource.Id.editText8);
 
             // All eight fields are read on each tap. Empty means zero, and numbers need a dot as
-            // the decimal separator; other text makes Parse throw.
+            // the decimal separator; other text is reported as an invalid number.
             FindViewById<Button>(Resource.Id.obliczB1).Click += (e, o) =>
             {
                 Double  Stawka = 0,
@@ -49,17 +49,23 @@ namespace KalkulatorWyplat
                         Komputer = 0,
                         Dieta = 0,
                         Uberzy = 0;
+                Boolean poprawne = true;
 
 
 
-                if (EditTXT1.Text != String.Empty) { Stawka = Double.Parse(EditTXT1.Text, CultureInfo.InvariantCulture); }
-                if (EditTXT2.Text != String.Empty) { Premia = Double.Parse(EditTXT2.Text, CultureInfo.InvariantCulture); }
-                if (EditTXT3.Text != String.Empty) { Rodzaj = Double.Parse(EditTXT3.Text, CultureInfo.InvariantCulture); }
-                if (EditTXT4.Text != String.Empty) { BPłatne = Double.Parse(EditTXT4.Text, CultureInfo.InvariantCulture); }
-                if (EditTXT5.Text != String.Empty) { Miesiace = Double.Parse(EditTXT5.Text, CultureInfo.InvariantCulture); }
-                if (EditTXT6.Text != String.Empty) { Komputer = Double.Parse(EditTXT6.Text, CultureInfo.InvariantCulture); }
-                if (EditTXT7.Text != String.Empty) { Dieta = Double.Parse(EditTXT7.Text, CultureInfo.InvariantCulture); }
-                if (EditTXT8.Text != String.Empty) { Uberzy = Double.Parse(EditTXT8.Text, CultureInfo.InvariantCulture); }
+                if (EditTXT1.Text != String.Empty) { poprawne &= Double.TryParse(EditTXT1.Text, NumberStyles.Float, CultureInfo.InvariantCulture, out Stawka); }
+                if (EditTXT2.Text != String.Empty) { poprawne &= Double.TryParse(EditTXT2.Text, NumberStyles.Float, CultureInfo.InvariantCulture, out Premia); }
+                if (EditTXT3.Text != String.Empty) { poprawne &= Double.TryParse(EditTXT3.Text, NumberStyles.Float, CultureInfo.InvariantCulture, out Rodzaj); }
+                if (EditTXT4.Text != String.Empty) { poprawne &= Double.TryParse(EditTXT4.Text, NumberStyles.Float, CultureInfo.InvariantCulture, out BPłatne); }
+                if (EditTXT5.Text != String.Empty) { poprawne &= Double.TryParse(EditTXT5.Text, NumberStyles.Float, CultureInfo.InvariantCulture, out Miesiace); }
+                if (EditTXT6.Text != String.Empty) { poprawne &= Double.TryParse(EditTXT6.Text, NumberStyles.Float, CultureInfo.InvariantCulture, out Komputer); }
+                if (EditTXT7.Text != String.Empty) { poprawne &= Double.TryParse(EditTXT7.Text, NumberStyles.Float, CultureInfo.InvariantCulture, out Dieta); }
+                if (EditTXT8.Text != String.Empty) { poprawne &= Double.TryParse(EditTXT8.Text, NumberStyles.Float, CultureInfo.InvariantCulture, out Uberzy); }
+                if (!poprawne)
+                {
+                    new Android.Support.V7.App.AlertDialog.Builder(this).SetMessage("Nieprawidłowa liczba").SetCancelable(false).SetPositiveButton("OK", (ei, oi) => { }).Create().Show();
+                    return;
+                }
 
 
 
@@ -68,9 +74,9 @@ namespace KalkulatorWyplat
                 Double wynik1 = Premia * Miesiace * (Komputer / 100);
 
                 Double wynik2 = 0;
-                // As on the overtime screen, the exact text "100" switches to a doubled amount;
-                // any other value is used as a percentage.
-                if (EditTXT8.Text == "100")
+                // As on the overtime screen, a value of 100 switches to a doubled amount; any
+                // other value is used as a percentage.
+                if (Uberzy == 100)
                 {
                     wynik2 = Premia * Miesiace * 2 + wynik1;
                 }

@@ -21,8 +21,13 @@ namespace KalkulatorWyplat
             {
                 Double stawka = 0;
 
-                // Empty field counts as zero; a dot is the decimal separator.
-                if (EDT1.Text != String.Empty) { stawka = Double.Parse(EDT1.Text, CultureInfo.InvariantCulture); }
+                // Empty field counts as zero; a dot is the decimal separator, and other text is
+                // reported as an invalid number.
+                if (EDT1.Text != String.Empty && !Double.TryParse(EDT1.Text, NumberStyles.Float, CultureInfo.InvariantCulture, out stawka))
+                {
+                    new Android.Support.V7.App.AlertDialog.Builder(this).SetMessage("Nieprawidłowa liczba").SetCancelable(false).SetPositiveButton("OK", (ei, oi) => { }).Create().Show();
+                    return;
+                }
 
                 // Yearly gross is 12 months of the monthly rate; net is 71.3% of it.
                 Double brutto = stawka * 12;

@@ -82,6 +82,19 @@ public class JobsTests
         Assert.Equal(message, Application.OpenDialog.Message);
     }
 
+    // A decimal comma or other text is reported, not read as another number or left to crash.
+    [Theory]
+    [InlineData(Resource.Id.obliczB1, "1,5")]
+    [InlineData(Resource.Id.button, "abc")]
+    [InlineData(Resource.Id.resetB1, "5000,5")]
+    public void EachScreenReportsANumberItCannotRead(int menuView, String text)
+    {
+        Activity screen = Open(menuView);
+        Type(screen, text);
+        screen.FindViewById<Button>(Resource.Id.obliczB1).PerformClick();
+        Assert.Equal("Nieprawidłowa liczba", Application.OpenDialog.Message);
+    }
+
     [Theory]
     [InlineData(Resource.Id.obliczB1, 8)]
     [InlineData(Resource.Id.button, 5)]
