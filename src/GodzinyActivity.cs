@@ -66,7 +66,7 @@ namespace KalkulatorWyplat
                 if (EDT3.Text != String.Empty) { poprawne &= Double.TryParse(EDT3.Text, NumberStyles.Float, CultureInfo.InvariantCulture, out IlePodwyzki); }
                 if (EDT4.Text != String.Empty) { poprawne &= Double.TryParse(EDT4.Text, NumberStyles.Float, CultureInfo.InvariantCulture, out Rodzaj); }
                 if (EDT5.Text != String.Empty) { poprawne &= Double.TryParse(EDT5.Text, NumberStyles.Float, CultureInfo.InvariantCulture, out Diety); }
-                if (!poprawne) { this.ShowMassage("Nieprawidłowa liczba"); return; }
+                if (!poprawne) { this.ShowMessage("Nieprawidłowa liczba"); return; }
 
                 // Supplement part: hours × rate × percent, plus allowances. For example, 10 h at
                 // 20 with 50 gives 100, and allowances of 30 make 130.
@@ -80,7 +80,7 @@ namespace KalkulatorWyplat
                 // Net is taken as 71.3% of gross. For example, 530 gross gives 377.89.
                 Double obliczenia3 = (obliczenia2 / 100) * 71.3;
 
-                this.ShowMassage(("Kwota netto za nadgodziny: " + obliczenia3.ToString("0.00")));
+                this.ShowMessage(("Kwota netto za nadgodziny: " + obliczenia3.ToString("0.00")));
             };
 
 
@@ -106,7 +106,7 @@ namespace KalkulatorWyplat
         /// <summary>
         /// Shows a modal message that must be dismissed with OK.
         /// </summary>
-        public void ShowMassage(String str)
+        public void ShowMessage(String str)
         {
             var builder = new Android.Support.V7.App.AlertDialog.Builder(this);
             builder.SetMessage(str);
