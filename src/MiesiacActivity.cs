@@ -110,29 +110,29 @@ namespace KalkulatorWyplat
                 LayoutInflater inflater = LayoutInflater.From(this);
                 // The dialog fields are looked up inside the inflated layout, not the activity,
                 // because they belong to the dialog view.
-                View alerLayoutDialog = inflater.Inflate(Resource.Layout.alelrt_dialog, null);
-                Android.Support.V7.App.AlertDialog.Builder alertDialogBulider = new Android.Support.V7.App.AlertDialog.Builder(this);
-                alertDialogBulider.SetView(alerLayoutDialog);
+                View alertDialogLayout = inflater.Inflate(Resource.Layout.alelrt_dialog, null);
+                Android.Support.V7.App.AlertDialog.Builder alertDialogBuilder = new Android.Support.V7.App.AlertDialog.Builder(this);
+                alertDialogBuilder.SetView(alertDialogLayout);
 
-                TextView etext1 = alerLayoutDialog.FindViewById<TextView>(Resource.Id.editText01);
+                TextView etext1 = alertDialogLayout.FindViewById<TextView>(Resource.Id.editText01);
                 etext1.Text = wynik9.ToString("0.00");
-                TextView etext2 = alerLayoutDialog.FindViewById<TextView>(Resource.Id.editText02);
+                TextView etext2 = alertDialogLayout.FindViewById<TextView>(Resource.Id.editText02);
                 etext2.Text = wynik2.ToString("0.00");
-                TextView etext3 = alerLayoutDialog.FindViewById<TextView>(Resource.Id.editText03);
+                TextView etext3 = alertDialogLayout.FindViewById<TextView>(Resource.Id.editText03);
                 etext3.Text = wynik3.ToString("0.00");
-                TextView etext4 = alerLayoutDialog.FindViewById<TextView>(Resource.Id.editText04);
+                TextView etext4 = alertDialogLayout.FindViewById<TextView>(Resource.Id.editText04);
                 etext4.Text = wynik5.ToString("0.00");
-                TextView etext5 = alerLayoutDialog.FindViewById<TextView>(Resource.Id.editText05);
+                TextView etext5 = alertDialogLayout.FindViewById<TextView>(Resource.Id.editText05);
                 etext5.Text = wynik4.ToString("0.00");
-                TextView etext6 = alerLayoutDialog.FindViewById<TextView>(Resource.Id.editText06);
+                TextView etext6 = alertDialogLayout.FindViewById<TextView>(Resource.Id.editText06);
                 etext6.Text = wynik7.ToString("0.00");
-                TextView etext7 = alerLayoutDialog.FindViewById<TextView>(Resource.Id.editText07);
+                TextView etext7 = alertDialogLayout.FindViewById<TextView>(Resource.Id.editText07);
                 etext7.Text = wynik8.ToString("0.00");
 
                 // The dialog cannot be cancelled by tapping outside it; only the close button
                 // dismisses it.
-                alertDialogBulider.SetCancelable(false).SetPositiveButton("Zamknij", (ei, oi) => { alertDialogBulider.Dispose(); });
-                Android.Support.V7.App.AlertDialog alert = alertDialogBulider.Create();
+                alertDialogBuilder.SetCancelable(false).SetPositiveButton("Zamknij", (ei, oi) => { alertDialogBuilder.Dispose(); });
+                Android.Support.V7.App.AlertDialog alert = alertDialogBuilder.Create();
                 alert.Show();
             };
             
