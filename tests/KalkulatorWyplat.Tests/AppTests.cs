@@ -9,7 +9,7 @@ using Xunit;
 
 // Each test starts the app from its menu, as the device does; the stand-in's state is shared, so
 // the tests of this one class run one after another.
-public class JobsTests
+public class AppTests
 {
     static Activity Top => Application.Activities.Last();
 
